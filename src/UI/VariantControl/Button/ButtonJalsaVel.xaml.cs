@@ -7,6 +7,9 @@ namespace ZennoTo.UI.VariantControl.Button
 	/// </summary>
 	public partial class ButtonJalsaVel : UserControl, IButton
 	{
+		/// <summary>
+		/// Holds the caller's text unchanged; the button shows the same text as given.
+		/// </summary>
 		private string text;
 
 		public ButtonJalsaVel()
@@ -14,6 +17,9 @@ namespace ZennoTo.UI.VariantControl.Button
 			InitializeComponent();
 		}
 
+		/// <summary>
+		/// Stores the text and puts it straight onto the inner button without changing its case.
+		/// </summary>
 		public string Text
 		{
 			get
@@ -27,6 +33,10 @@ namespace ZennoTo.UI.VariantControl.Button
 			}
 		}
 
+		/// <summary>
+		/// Reads and writes the inner button's font size, so this control's own FontSize has no
+		/// effect on the button.
+		/// </summary>
 		public double CustomFontSize
 		{
 			get

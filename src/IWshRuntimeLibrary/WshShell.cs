@@ -5,7 +5,7 @@ namespace IWshRuntimeLibrary
 {
     /// <summary>
     /// The Windows Script Host shell object (IWshShell3), a COM class of Windows, declared locally
-    /// with only the member the installer calls. `new WshShell()` creates the registered
+    /// with only the member the installer calls. new WshShell() creates the registered
     /// WScript.Shell object through its CoClass.
     /// </summary>
     [ComImport]

@@ -34,8 +34,7 @@ namespace ZennoTo.UI.VariantControl.Button
 		}
 
 		/// <summary>
-		/// Reads and writes the inner button's font size, so this control's own FontSize has no
-		/// effect on the button.
+		/// Reads and writes the inner button's font size.
 		/// </summary>
 		public double CustomFontSize
 		{

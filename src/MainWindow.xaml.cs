@@ -3,6 +3,7 @@ using ZennoTo.Translation;
 using ZennoTo.UI;
 using IWshRuntimeLibrary;
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -33,6 +34,7 @@ namespace ZennoTo
 		private string version;
 		private string channel;
 		private string arguments;
+		private string shortcutArguments;
 		private string auth;
 
 		private TaskScheduler context;
@@ -80,7 +82,9 @@ namespace ZennoTo
 				}
 			}
 
-			arguments = string.Join(" ", Environment.GetCommandLineArgs().Skip(1));
+			string[] args = Environment.GetCommandLineArgs().Skip(1).ToArray();
+			arguments = joinArguments(args);
+			shortcutArguments = joinArguments(args.Where((arg, i) => arg != "-p" && (i == 0 || args[i - 1] != "-p")));
 
 			if (!string.IsNullOrEmpty(username) && !string.IsNullOrEmpty(password))
 			{
@@ -88,6 +92,12 @@ namespace ZennoTo
 			}
 
 			updateMessage(TranslationManager.Key.None, TranslationManager.Key.None, TranslationManager.Key.None);
+		}
+
+		private static string joinArguments(IEnumerable<string> args)
+		{
+			return string.Join(" ", args.Select(arg => arg.Length > 0 && arg.IndexOfAny(new[] { ' ', '\t', '"' }) < 0 ? arg
+				: "\"" + Regex.Replace(Regex.Replace(arg, "(\\\\*)\"", "$1$1\\\""), "(\\\\+)$", "$1$1") + "\""));
 		}
 
 		private void Window_ContentRendered(object sender, EventArgs eventArgs)
@@ -278,7 +288,7 @@ namespace ZennoTo
 			shortcut.Description = App.Name;
 			shortcut.IconLocation = applicationPath + "icon.ico";
 			shortcut.TargetPath = applicationPath + string.Format("{0}Launcher.exe", App.Variant.ToString());
-			shortcut.Arguments = arguments;
+			shortcut.Arguments = shortcutArguments;
 			shortcut.Save();
 		}
 
@@ -302,8 +312,10 @@ namespace ZennoTo
 		{
 			try
 			{
-				WebClient client = new WebClient();
-				client.DownloadFile(new Uri(downloadUrl), applicationPath + version + ".zip");
+				using (WebClient client = new WebClient())
+				{
+					client.DownloadFile(new Uri(downloadUrl), applicationPath + version + ".zip");
+				}
 
 				return true;
 			}

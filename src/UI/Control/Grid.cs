@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using System.Windows.Media;
 using static ZennoTo.UI.ResourceManager;
 
 namespace ZennoTo.UI.Control
@@ -10,12 +9,12 @@ namespace ZennoTo.UI.Control
     public class Grid : System.Windows.Controls.Grid
     {
         /// <summary>
-        /// Write-only. The resource returned for the key must be a Brush, or the cast throws.
+        /// Write-only. The resource for the key must be a SolidColorBrush, or GetColor's cast throws.
         /// </summary>
         public ResourceManager.AppColor Color {
             set
             {
-                Background = (Brush)GetColor(value);
+                Background = GetColor(value);
             }
         }
     }

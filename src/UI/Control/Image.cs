@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using System.Windows.Media;
 using static ZennoTo.UI.ResourceManager;
 
 namespace ZennoTo.UI.Control
@@ -10,13 +9,12 @@ namespace ZennoTo.UI.Control
     public class Image : System.Windows.Controls.Image
     {
         /// <summary>
-        /// Write-only. The resource returned for the key must be an ImageSource, or the cast
-        /// throws.
+        /// Write-only.
         /// </summary>
         public ResourceManager.Image ImageType {
             set
             {
-                Source = (ImageSource)GetImage(value);
+                Source = GetImage(value);
             }
         }
     }

@@ -17,7 +17,7 @@ namespace ZennoTo
 
 		public App()
 		{
-			this.Dispatcher.UnhandledException += new DispatcherUnhandledExceptionEventHandler(OnDispatcherUnhandledException);
+			this.Dispatcher.UnhandledException += OnDispatcherUnhandledException;
 		}
 
 		private void OnDispatcherUnhandledException(object sender, DispatcherUnhandledExceptionEventArgs ex)

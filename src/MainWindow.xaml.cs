@@ -62,8 +62,7 @@ namespace ZennoTo
 				{
 					if (i + 1 < Environment.GetCommandLineArgs().Length)
 					{
-						string api = Environment.GetCommandLineArgs()[i + 1];
-						API = api + "/api/v1/";
+						API = Environment.GetCommandLineArgs()[i + 1] + "/api/v1/";
 					}
 				}
 				else if (Environment.GetCommandLineArgs()[i] == "-u")

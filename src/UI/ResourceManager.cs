@@ -14,8 +14,7 @@ namespace ZennoTo.UI
 
 		public static SolidColorBrush GetColor(ResourceManager.AppColor color)
 		{
-			string c = color.ToString() + App.Variant.ToString();
-			return (SolidColorBrush)Application.Current.Resources[c];
+			return (SolidColorBrush)Application.Current.Resources[color.ToString() + App.Variant.ToString()];
 		}
 
 		public static Icon GetIcon()

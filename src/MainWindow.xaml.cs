@@ -150,7 +150,7 @@ namespace ZennoTo
 			updateMessage(TranslationManager.Key.CheckingLatestVersion, TranslationManager.Key.None, TranslationManager.Key.None);
 			Network.Model.SimpleHttpResponse httpResponse = SimpleHttpClient.RestGet(API + "update", auth, jalsaVelUsername);
 
-			if (httpResponse.Status != 200)
+			if (httpResponse.Status != (int)HttpStatusCode.OK)
 			{
 				writeLog(httpResponse.Response);
 				updateMessage(TranslationManager.Key.CannotCheckLatestVersion, TranslationManager.Key.TryAgain, TranslationManager.Key.Close);

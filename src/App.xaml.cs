@@ -20,10 +20,10 @@ namespace ZennoTo
 			this.Dispatcher.UnhandledException += OnDispatcherUnhandledException;
 		}
 
-		private void OnDispatcherUnhandledException(object sender, DispatcherUnhandledExceptionEventArgs ex)
+		private void OnDispatcherUnhandledException(object sender, DispatcherUnhandledExceptionEventArgs e)
 		{
-			ex.Handled = true;
-			File.AppendAllText(string.Format("{0}Extractor_log.txt", Variant.ToString()), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\t" + getExceptionMessage(ex.Exception) + "\r\n");
+			e.Handled = true;
+			File.AppendAllText(string.Format("{0}Extractor_log.txt", Variant.ToString()), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\t" + getExceptionMessage(e.Exception) + "\r\n");
 			Application.Current.Shutdown();
 		}
 

@@ -97,28 +97,28 @@ namespace ZennoTo.Translation
         /// Dictionary.Add throws if the same key is added twice, so each key may appear only once
         /// in Init.
         /// </summary>
-        private static void addTranslation(Key s, string english, string polish)
+        private static void addTranslation(Key key, string english, string polish)
         {
-            englishList.Add(s, english);
-            polishList.Add(s, polish);
+            englishList.Add(key, english);
+            polishList.Add(key, polish);
         }
 
         /// <summary>
         /// Returns "UnknownTranslation" for a key with no entry. When Polish is chosen, a missing
         /// Polish text also gives "UnknownTranslation" rather than the English one.
         /// </summary>
-        public static string GetTranslation(Key k)
+        public static string GetTranslation(Key key)
         {
             // Any language other than "pl" uses English.
             if (language == "pl")
             {
-                if (polishList.ContainsKey(k))
+                if (polishList.ContainsKey(key))
                 {
-                    return polishList[k];
+                    return polishList[key];
                 }
-            } else if (englishList.ContainsKey(k))
+            } else if (englishList.ContainsKey(key))
             {
-                return englishList[k];
+                return englishList[key];
             }
 
             return "UnknownTranslation";

@@ -30,9 +30,9 @@ namespace ZennoTo.UI
 			return new BitmapImage(GetUri(string.Format("Resources/icon_{0}.ico", App.Variant.ToString())));
 		}
 
-		public static BitmapImage GetImage(Image i)
+		public static BitmapImage GetImage(Image image)
 		{
-			return new BitmapImage(GetUri(string.Format("Resources/{0}_{1}.png", i.ToString(), App.Variant.ToString())));
+			return new BitmapImage(GetUri(string.Format("Resources/{0}_{1}.png", image.ToString(), App.Variant.ToString())));
 		}
 
 		public static Uri GetUri(string resource)
